@@ -1,0 +1,26 @@
+namespace org.bramerel.api {
+
+using System;
+using System.Runtime.InteropServices;
+
+public class SWIGTYPE_p_std__streamsize {
+  private HandleRef swigCPtr;
+
+  internal SWIGTYPE_p_std__streamsize(IntPtr cPtr, bool futureUse) {
+    swigCPtr = new HandleRef(this, cPtr);
+  }
+
+  protected SWIGTYPE_p_std__streamsize() {
+    swigCPtr = new HandleRef(null, IntPtr.Zero);
+  }
+
+  /// <summary>
+  /// A null wrapper maps to a zero handle, so the native call receives a null pointer instead of
+  /// failing here.
+  /// </summary>
+  internal static HandleRef getCPtr(SWIGTYPE_p_std__streamsize obj) {
+    return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
+  }
+}
+
+}

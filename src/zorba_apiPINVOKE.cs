@@ -1,0 +1,461 @@
+namespace org.bramerel.api {
+
+using System;
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// The native entry points of the engine library, one for each call the wrapper classes make, and
+/// the pending exception through which the library reports its errors.
+/// </summary>
+internal class zorba_apiPINVOKE {
+
+  /// <summary>
+  /// Holds the error that native code reported during the current call on this thread, until the
+  /// wrapper that made the call rethrows it.
+  /// </summary>
+  public class SWIGPendingException {
+    [ThreadStatic]
+    private static Exception pendingException = null;
+
+    public static bool Pending {
+      get { return pendingException != null; }
+    }
+
+    /// <summary>
+    /// Keeps the first error of a call; a later one during the same call is dropped.
+    /// </summary>
+    public static void Set(Exception e) {
+      if (pendingException == null) pendingException = e;
+    }
+
+    public static Exception Retrieve() {
+      Exception e = pendingException;
+      pendingException = null;
+      return e;
+    }
+  }
+
+  public delegate void SWIGErrorCallback(string message);
+  // Kept in a field so the delegate lives as long as native code may call it.
+  static SWIGErrorCallback errorCallback = new SWIGErrorCallback(SetPendingError);
+
+  /// <summary>
+  /// The native side reports an error as a message that starts with its code, for example
+  /// "XPST0003: ...".
+  /// </summary>
+  static void SetPendingError(string message) {
+    SWIGPendingException.Set(new ApplicationException(message));
+  }
+
+  [DllImport("zorba_api")] public static extern void SWIGRegisterErrorCallback(SWIGErrorCallback callback);
+  static zorba_apiPINVOKE() {
+    SWIGRegisterErrorCallback(errorCallback);
+  }
+
+  [DllImport("zorba_api")] public static extern IntPtr InMemoryStore_SWIGUpcast(IntPtr cPtr);
+  [DllImport("zorba_api")] public static extern void delete_InMemoryStore(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr new_InMemoryStore__SWIG_0();
+  [DllImport("zorba_api")] public static extern IntPtr new_InMemoryStore__SWIG_1(HandleRef aStore);
+  [DllImport("zorba_api")] public static extern IntPtr new_InMemoryStore__SWIG_2(HandleRef aStore);
+  [DllImport("zorba_api")] public static extern IntPtr InMemoryStore_opEquals(HandleRef self, HandleRef aStore);
+  [DllImport("zorba_api")] public static extern IntPtr InMemoryStore_getInstance();
+  [DllImport("zorba_api")] public static extern void InMemoryStore_shutdown(HandleRef arg0);
+  [DllImport("zorba_api")] public static extern IntPtr InMemoryStore_getStore(HandleRef self);
+  [DllImport("zorba_api")] public static extern void delete_Item(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr new_Item__SWIG_0();
+  [DllImport("zorba_api")] public static extern IntPtr new_Item__SWIG_1(HandleRef aItem);
+  [DllImport("zorba_api")] public static extern IntPtr new_Item__SWIG_2(HandleRef aZItem);
+  [DllImport("zorba_api")] public static extern IntPtr Item_createEmptyItem();
+  [DllImport("zorba_api")] public static extern string Item_getStringValue(HandleRef self);
+  [DllImport("zorba_api")] public static extern string Item_serialize__SWIG_0(HandleRef self);
+  [DllImport("zorba_api")] public static extern string Item_serialize__SWIG_1(HandleRef self, HandleRef serOptions);
+  [DllImport("zorba_api")] public static extern IntPtr Item_getAtomizationValue(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr Item_getAttributes(HandleRef self);
+  [DllImport("zorba_api")] public static extern bool Item_getBooleanValue(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr Item_getChildren(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr Item_getEBV(HandleRef self);
+  [DllImport("zorba_api")] public static extern int Item_getIntValue(HandleRef self);
+  [DllImport("zorba_api")] public static extern double Item_getDoubleValue(HandleRef self);
+  [DllImport("zorba_api")] public static extern long Item_getLongValue(HandleRef self);
+  [DllImport("zorba_api")] public static extern string Item_getLocalName(HandleRef self);
+  [DllImport("zorba_api")] public static extern string Item_getNamespace(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr Item_getNamespaceBindings(HandleRef self);
+  [DllImport("zorba_api")] public static extern bool Item_getNodeName(HandleRef self, HandleRef aNodeName);
+  [DllImport("zorba_api")] public static extern IntPtr Item_getParent(HandleRef self);
+  [DllImport("zorba_api")] public static extern string Item_getPrefix(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr Item_getType(HandleRef self);
+  [DllImport("zorba_api")] public static extern uint Item_getUnsignedIntValue(HandleRef self);
+  [DllImport("zorba_api")] public static extern int Item_getNodeKind(HandleRef self);
+  [DllImport("zorba_api")] public static extern bool Item_isAtomic(HandleRef self);
+  [DllImport("zorba_api")] public static extern bool Item_isNaN(HandleRef self);
+  [DllImport("zorba_api")] public static extern bool Item_isNode(HandleRef self);
+  [DllImport("zorba_api")] public static extern bool Item_isNull(HandleRef self);
+  [DllImport("zorba_api")] public static extern bool Item_isPosOrNegInf(HandleRef self);
+  [DllImport("zorba_api")] public static extern void Item_close(HandleRef self);
+  [DllImport("zorba_api")] public static extern void Item_serializeToStream__SWIG_0(HandleRef self, HandleRef aStream);
+  [DllImport("zorba_api")] public static extern void Item_serializeToStream__SWIG_1(HandleRef self, HandleRef aStream, HandleRef serOptions);
+  [DllImport("zorba_api")] public static extern void delete_ItemFactory(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr new_ItemFactory__SWIG_0(HandleRef aItemFactory);
+  [DllImport("zorba_api")] public static extern IntPtr new_ItemFactory__SWIG_1(HandleRef aItemFactory);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createAnyURI(HandleRef self, string aURI);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createAttributeNode__SWIG_0(HandleRef self, HandleRef aParent, HandleRef aNodeName, HandleRef aTypeName, HandleRef aTypedValue);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createAttributeNode__SWIG_1(HandleRef self, HandleRef aParent, HandleRef aNodeName, HandleRef aTypeName, HandleRef aTypedValue);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createBase64Binary__SWIG_0(HandleRef self, string aData, uint aLength, bool aIsBase64);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createBase64Binary__SWIG_1(HandleRef self, HandleRef aStream);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createBoolean(HandleRef self, bool aValue);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createByte(HandleRef self, [MarshalAs(UnmanagedType.U2)] char aByte);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createCommentNode(HandleRef self, HandleRef aParent, string aContent);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createDate__SWIG_0(HandleRef self, string aDate);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createDate__SWIG_1(HandleRef self, short aYear, short aMonth, short aDay);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createDateTime__SWIG_0(HandleRef self, string aDateTimeValue);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createDateTime__SWIG_1(HandleRef self, short aYear, short aMonth, short aDay, short aHour, short aMinute, double aSecond, short aTimeZone_hours);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createDecimal(HandleRef self, string aValue);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createDecimalFromDouble(HandleRef self, double aValue);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createDecimalFromLong(HandleRef self, uint aValue);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createDouble__SWIG_0(HandleRef self, string aValue);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createDouble__SWIG_1(HandleRef self, double aValue);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createDuration__SWIG_0(HandleRef self, string aValue);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createDuration__SWIG_1(HandleRef self, short aYear, short aMonths, short aDays, short aHours, short aMinutes, double aSeconds);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createDayTimeDuration(HandleRef self, string aValue);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createYearMonthDuration(HandleRef self, string aValue);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createDocumentNode(HandleRef self, string aBaseUri, string aDocUri);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createElementNode__SWIG_0(HandleRef self, HandleRef aParent, HandleRef aNodeName, HandleRef aTypeName, bool aHasTypedValue, bool aHasEmptyValue, HandleRef aNsBindings);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createElementNode__SWIG_1(HandleRef self, HandleRef aParent, HandleRef aNodeName, HandleRef aTypeName, bool aHasTypedValue, bool aHasEmptyValue);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createFloat__SWIG_0(HandleRef self, string aValue);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createFloat__SWIG_1(HandleRef self, float aValue);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createGDay__SWIG_0(HandleRef self, string aValue);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createGDay__SWIG_1(HandleRef self, short aDay);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createGMonth__SWIG_0(HandleRef self, string aValue);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createGMonth__SWIG_1(HandleRef self, short aMonth);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createGMonthDay__SWIG_0(HandleRef self, string aValue);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createGMonthDay__SWIG_1(HandleRef self, short aMonth, short aDay);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createGYear__SWIG_0(HandleRef self, short aYear);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createGYear__SWIG_1(HandleRef self, string aValue);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createGYearMonth__SWIG_0(HandleRef self, string aValue);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createGYearMonth__SWIG_1(HandleRef self, short aYear, short aMonth);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createHexBinary(HandleRef self, string aHexData, uint aSize);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createInt(HandleRef self, int aInt);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createInteger__SWIG_0(HandleRef self, string aInteger);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createInteger__SWIG_1(HandleRef self, long aInteger);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createLong(HandleRef self, long aLong);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createNCName(HandleRef self, string aValue);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createNegativeInteger(HandleRef self, long aValue);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createNonNegativeInteger(HandleRef self, ulong aValue);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createNonPositiveInteger(HandleRef self, long aValue);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createPiNode(HandleRef self, HandleRef aParent, string aTarget, string aContent, string aBaseUri);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createPositiveInteger(HandleRef self, ulong aValue);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createQName__SWIG_0(HandleRef self, string aNamespace, string aPrefix, string aLocalname);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createQName__SWIG_1(HandleRef self, string aNamespace, string aLocalname);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createQName__SWIG_2(HandleRef self, string aQNameString);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createShort(HandleRef self, short aShort);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createString(HandleRef self, string aString);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createTextNode(HandleRef self, HandleRef aParent, string aContent);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createTime__SWIG_0(HandleRef self, short aHour, short aMinute, double aSecond, short aTimeZone_hours);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createTime__SWIG_1(HandleRef self, short aHour, short aMinute, double aSecond);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createTime__SWIG_2(HandleRef self, string aValue);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createUnsignedByte(HandleRef self, byte aValue);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createUnsignedInt(HandleRef self, uint aValue);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createUnsignedLong(HandleRef self, ulong aValue);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createUnsignedShort(HandleRef self, ushort aValue);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createJSONNull(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createJSONObject__SWIG_0(HandleRef self, HandleRef aNames);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createJSONObject__SWIG_1(HandleRef self, HandleRef aNames);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createJSONArray__SWIG_0(HandleRef self, HandleRef aItems);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createJSONArray__SWIG_1(HandleRef self, HandleRef aItems);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createDateTimeStamp__SWIG_0(HandleRef self, short aYear, short aMonth, short aDay, short aHour, short aMinute, double aSecond, short aTimeZone_hours);
+  [DllImport("zorba_api")] public static extern IntPtr ItemFactory_createDateTimeStamp__SWIG_1(HandleRef self, string aValue);
+  [DllImport("zorba_api")] public static extern void delete_ItemPair(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr new_ItemPair__SWIG_0();
+  [DllImport("zorba_api")] public static extern IntPtr new_ItemPair__SWIG_1(HandleRef t, HandleRef u);
+  [DllImport("zorba_api")] public static extern IntPtr new_ItemPair__SWIG_2(HandleRef p);
+  [DllImport("zorba_api")] public static extern void ItemPair_first_set(HandleRef self, HandleRef value);
+  [DllImport("zorba_api")] public static extern IntPtr ItemPair_first_get(HandleRef self);
+  [DllImport("zorba_api")] public static extern void ItemPair_second_set(HandleRef self, HandleRef value);
+  [DllImport("zorba_api")] public static extern IntPtr ItemPair_second_get(HandleRef self);
+  [DllImport("zorba_api")] public static extern void delete_SequenceType(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr new_SequenceType__SWIG_0(HandleRef aSequenceType);
+  [DllImport("zorba_api")] public static extern IntPtr new_SequenceType__SWIG_1(HandleRef aZSequenceType);
+  [DllImport("zorba_api")] public static extern int SequenceType_getKind(HandleRef self);
+  [DllImport("zorba_api")] public static extern int SequenceType_getQuantifier(HandleRef self);
+  [DllImport("zorba_api")] public static extern string SequenceType_getTypeLocalName(HandleRef self);
+  [DllImport("zorba_api")] public static extern string SequenceType_getTypeUri(HandleRef self);
+  [DllImport("zorba_api")] public static extern string SequenceType_getNodeLocalName(HandleRef self);
+  [DllImport("zorba_api")] public static extern string SequenceType_getNodeUri(HandleRef self);
+  [DllImport("zorba_api")] public static extern string SequenceType_getContentTypeLocalName(HandleRef self);
+  [DllImport("zorba_api")] public static extern string SequenceType_getContentTypeUri(HandleRef self);
+  [DllImport("zorba_api")] public static extern bool SequenceType_isWildcard(HandleRef self);
+  [DllImport("zorba_api")] public static extern bool SequenceType_isSchemaTest(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr SequenceType_createEmptyType();
+  [DllImport("zorba_api")] public static extern IntPtr SequenceType_createItemType__SWIG_0(int q);
+  [DllImport("zorba_api")] public static extern IntPtr SequenceType_createItemType__SWIG_1();
+  [DllImport("zorba_api")] public static extern IntPtr SequenceType_createAtomicOrUnionType__SWIG_0(HandleRef sctx, string uri, string localName, int q);
+  [DllImport("zorba_api")] public static extern IntPtr SequenceType_createAtomicOrUnionType__SWIG_1(HandleRef sctx, string uri, string localName);
+  [DllImport("zorba_api")] public static extern IntPtr SequenceType_createStructuredItemType__SWIG_0(int q);
+  [DllImport("zorba_api")] public static extern IntPtr SequenceType_createStructuredItemType__SWIG_1();
+  [DllImport("zorba_api")] public static extern IntPtr SequenceType_createAnyNodeType__SWIG_0(int q);
+  [DllImport("zorba_api")] public static extern IntPtr SequenceType_createAnyNodeType__SWIG_1();
+  [DllImport("zorba_api")] public static extern IntPtr SequenceType_createDocumentType__SWIG_0(HandleRef contentType, int q);
+  [DllImport("zorba_api")] public static extern IntPtr SequenceType_createDocumentType__SWIG_1(HandleRef contentType);
+  [DllImport("zorba_api")] public static extern IntPtr SequenceType_createElementType__SWIG_0(HandleRef sctx, string nodeUri, string nodeLocalName, string contentTypeUri, string contentTypeLocalName, bool nillable, int q);
+  [DllImport("zorba_api")] public static extern IntPtr SequenceType_createElementType__SWIG_1(HandleRef sctx, string nodeUri, string nodeLocalName, string contentTypeUri, string contentTypeLocalName, bool nillable);
+  [DllImport("zorba_api")] public static extern IntPtr SequenceType_createSchemaElementType__SWIG_0(HandleRef sctx, string nodeUri, string nodeLocalName, int q);
+  [DllImport("zorba_api")] public static extern IntPtr SequenceType_createSchemaElementType__SWIG_1(HandleRef sctx, string nodeUri, string nodeLocalName);
+  [DllImport("zorba_api")] public static extern IntPtr SequenceType_createAttributeType__SWIG_0(HandleRef sctx, string nodeUri, string nodeLocalName, string contentTypeUri, string contentTypeLocalName, int q);
+  [DllImport("zorba_api")] public static extern IntPtr SequenceType_createAttributeType__SWIG_1(HandleRef sctx, string nodeUri, string nodeLocalName, string contentTypeUri, string contentTypeLocalName);
+  [DllImport("zorba_api")] public static extern IntPtr SequenceType_createSchemaAttributeType__SWIG_0(HandleRef sctx, string nodeUri, string nodeLocalName, int q);
+  [DllImport("zorba_api")] public static extern IntPtr SequenceType_createSchemaAttributeType__SWIG_1(HandleRef sctx, string nodeUri, string nodeLocalName);
+  [DllImport("zorba_api")] public static extern IntPtr SequenceType_createPIType__SWIG_0(int q);
+  [DllImport("zorba_api")] public static extern IntPtr SequenceType_createPIType__SWIG_1();
+  [DllImport("zorba_api")] public static extern IntPtr SequenceType_createTextType__SWIG_0(int q);
+  [DllImport("zorba_api")] public static extern IntPtr SequenceType_createTextType__SWIG_1();
+  [DllImport("zorba_api")] public static extern IntPtr SequenceType_createCommentType__SWIG_0(int q);
+  [DllImport("zorba_api")] public static extern IntPtr SequenceType_createCommentType__SWIG_1();
+  [DllImport("zorba_api")] public static extern IntPtr SequenceType_createNamespaceType__SWIG_0(int q);
+  [DllImport("zorba_api")] public static extern IntPtr SequenceType_createNamespaceType__SWIG_1();
+  [DllImport("zorba_api")] public static extern IntPtr SequenceType_createJSONItemType__SWIG_0(int q);
+  [DllImport("zorba_api")] public static extern IntPtr SequenceType_createJSONItemType__SWIG_1();
+  [DllImport("zorba_api")] public static extern IntPtr SequenceType_createJSONObjectType__SWIG_0(int q);
+  [DllImport("zorba_api")] public static extern IntPtr SequenceType_createJSONObjectType__SWIG_1();
+  [DllImport("zorba_api")] public static extern IntPtr SequenceType_createJSONArrayType__SWIG_0(int q);
+  [DllImport("zorba_api")] public static extern IntPtr SequenceType_createJSONArrayType__SWIG_1();
+  [DllImport("zorba_api")] public static extern void delete_StaticCollectionManager(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr new_StaticCollectionManager__SWIG_0(HandleRef aMgr);
+  [DllImport("zorba_api")] public static extern IntPtr new_StaticCollectionManager__SWIG_1(HandleRef aMgr);
+  [DllImport("zorba_api")] public static extern IntPtr StaticCollectionManager_availableCollections(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr StaticCollectionManager_availableIndexes(HandleRef self);
+  [DllImport("zorba_api")] public static extern void StaticCollectionManager_createCollection__SWIG_0(HandleRef self, HandleRef aName);
+  [DllImport("zorba_api")] public static extern void StaticCollectionManager_createCollection__SWIG_1(HandleRef self, HandleRef aName, HandleRef aContents);
+  [DllImport("zorba_api")] public static extern void StaticCollectionManager_createIndex(HandleRef self, HandleRef aQName);
+  [DllImport("zorba_api")] public static extern IntPtr StaticCollectionManager_declaredCollections(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr StaticCollectionManager_declaredIndexes(HandleRef self);
+  [DllImport("zorba_api")] public static extern void StaticCollectionManager_deleteCollection(HandleRef self, HandleRef aName);
+  [DllImport("zorba_api")] public static extern void StaticCollectionManager_deleteIndex(HandleRef self, HandleRef aQName);
+  [DllImport("zorba_api")] public static extern IntPtr StaticCollectionManager_getCollection(HandleRef self, HandleRef aName);
+  [DllImport("zorba_api")] public static extern bool StaticCollectionManager_isAvailableCollection(HandleRef self, HandleRef aName);
+  [DllImport("zorba_api")] public static extern bool StaticCollectionManager_isAvailableIndex(HandleRef self, HandleRef aQName);
+  [DllImport("zorba_api")] public static extern bool StaticCollectionManager_isDeclaredCollection(HandleRef self, HandleRef aQName);
+  [DllImport("zorba_api")] public static extern bool StaticCollectionManager_isDeclaredIndex(HandleRef self, HandleRef aQName);
+  [DllImport("zorba_api")] public static extern void StaticCollectionManager_registerDiagnosticHandler(HandleRef self, HandleRef aDiagnosticHandler);
+  [DllImport("zorba_api")] public static extern void delete_StaticContext(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr new_StaticContext__SWIG_0(HandleRef aStaticContext);
+  [DllImport("zorba_api")] public static extern IntPtr new_StaticContext__SWIG_1(HandleRef aStaticContext);
+  [DllImport("zorba_api")] public static extern void StaticContext_addColation(HandleRef self, string aURI);
+  [DllImport("zorba_api")] public static extern bool StaticContext_addNamespace(HandleRef self, string aPrefix, string aURI);
+  [DllImport("zorba_api")] public static extern bool StaticContext_containsFunction(HandleRef self, string aFnNameUri, string aFnNameLocal, int arity);
+  [DllImport("zorba_api")] public static extern IntPtr StaticContext_createChildContext(HandleRef self);
+  [DllImport("zorba_api")] public static extern void StaticContext_declareOption(HandleRef self, HandleRef aQName, string aOptionVal);
+  [DllImport("zorba_api")] public static extern void StaticContext_disableFunction(HandleRef self, HandleRef aQName, int arity);
+  [DllImport("zorba_api")] public static extern string StaticContext_getBaseURI(HandleRef self);
+  [DllImport("zorba_api")] public static extern int StaticContext_getBoundarySpacePolicy(HandleRef self);
+  [DllImport("zorba_api")] public static extern int StaticContext_getConstructionMode(HandleRef self);
+  [DllImport("zorba_api")] public static extern int StaticContext_getCopyNamespacesModePreserve(HandleRef self);
+  [DllImport("zorba_api")] public static extern int StaticContext_getCopyNamespacesModeInherit(HandleRef self);
+  [DllImport("zorba_api")] public static extern int StaticContext_getDefaultOrderForEmptySequences(HandleRef self);
+  [DllImport("zorba_api")] public static extern int StaticContext_getOrderingMode(HandleRef self);
+  [DllImport("zorba_api")] public static extern int StaticContext_getRevalidationMode(HandleRef self);
+  [DllImport("zorba_api")] public static extern int StaticContext_getXPath1_0CompatibMode(HandleRef self);
+  [DllImport("zorba_api")] public static extern string StaticContext_getDefaultCollation(HandleRef self);
+  [DllImport("zorba_api")] public static extern string StaticContext_getDefaultElementAndTypeNamespace(HandleRef self);
+  [DllImport("zorba_api")] public static extern string StaticContext_getDefaultFunctionNamespace(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr StaticContext_getNamespaceBindings(HandleRef self);
+  [DllImport("zorba_api")] public static extern string StaticContext_getNamespaceURIByPrefix(HandleRef self, string aPrefix);
+  [DllImport("zorba_api")] public static extern bool StaticContext_getOption(HandleRef self, HandleRef aQName, HandleRef aOptionValue);
+  [DllImport("zorba_api")] public static extern void StaticContext_loadProlog(HandleRef self, string aProlog, HandleRef hints);
+  [DllImport("zorba_api")] public static extern IntPtr StaticContext_getStaticCollectionManager(HandleRef self);
+  [DllImport("zorba_api")] public static extern void StaticContext_getExternalVariables(HandleRef self, HandleRef vars);
+  [DllImport("zorba_api")] public static extern IntPtr StaticContext_getCollectionType(HandleRef self, string aCollectionUri);
+  [DllImport("zorba_api")] public static extern IntPtr StaticContext_getDocumentType(HandleRef self, string aDocUri);
+  [DllImport("zorba_api")] public static extern IntPtr StaticContext_getContextItemStaticType(HandleRef self);
+  [DllImport("zorba_api")] public static extern void StaticContext_setContextItemStaticType(HandleRef self, HandleRef aType);
+  [DllImport("zorba_api")] public static extern void StaticContext_resetTraceStream(HandleRef self);
+  [DllImport("zorba_api")] public static extern bool StaticContext_setBaseURI(HandleRef self, string aBaseURI);
+  [DllImport("zorba_api")] public static extern bool StaticContext_setBoundarySpacePolicy(HandleRef self, int aMode);
+  [DllImport("zorba_api")] public static extern bool StaticContext_setConstructionMode(HandleRef self, int aMode);
+  [DllImport("zorba_api")] public static extern bool StaticContext_setCopyNamespacesMode(HandleRef self, int aPreserve, int aInherit);
+  [DllImport("zorba_api")] public static extern bool StaticContext_setDefaultOrderForEmptySequences(HandleRef self, int aMode);
+  [DllImport("zorba_api")] public static extern bool StaticContext_setOrderingMode(HandleRef self, int aMode);
+  [DllImport("zorba_api")] public static extern void StaticContext_setRevalidationMode(HandleRef self, int aMode);
+  [DllImport("zorba_api")] public static extern void StaticContext_setURIPath(HandleRef self, HandleRef aURIPath);
+  [DllImport("zorba_api")] public static extern void StaticContext_setLIBPath(HandleRef self, HandleRef aLIBPath);
+  [DllImport("zorba_api")] public static extern void StaticContext_setModulePath(HandleRef self, HandleRef aModulePath);
+  [DllImport("zorba_api")] public static extern bool StaticContext_setXPath1_0CompatibMode(HandleRef self, int aMode);
+  [DllImport("zorba_api")] public static extern void StaticContext_setDefaultCollation(HandleRef self, string aURI);
+  [DllImport("zorba_api")] public static extern bool StaticContext_setDefaultElementAndTypeNamespace(HandleRef self, string aURI);
+  [DllImport("zorba_api")] public static extern bool StaticContext_setDefaultFunctionNamespace(HandleRef self, string aURI);
+  [DllImport("zorba_api")] public static extern void StaticContext_destroy(HandleRef self);
+  [DllImport("zorba_api")] public static extern void delete_StringPair(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr new_StringPair__SWIG_0();
+  [DllImport("zorba_api")] public static extern IntPtr new_StringPair__SWIG_1(string t, string u);
+  [DllImport("zorba_api")] public static extern IntPtr new_StringPair__SWIG_2(HandleRef p);
+  [DllImport("zorba_api")] public static extern void StringPair_first_set(HandleRef self, string value);
+  [DllImport("zorba_api")] public static extern string StringPair_first_get(HandleRef self);
+  [DllImport("zorba_api")] public static extern void StringPair_second_set(HandleRef self, string value);
+  [DllImport("zorba_api")] public static extern string StringPair_second_get(HandleRef self);
+  [DllImport("zorba_api")] public static extern void delete_XQuery(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr new_XQuery__SWIG_0();
+  [DllImport("zorba_api")] public static extern IntPtr new_XQuery__SWIG_1(HandleRef aXQuery);
+  [DllImport("zorba_api")] public static extern IntPtr new_XQuery__SWIG_2(HandleRef aQuery);
+  [DllImport("zorba_api")] public static extern string XQuery_execute__SWIG_0(HandleRef self);
+  [DllImport("zorba_api")] public static extern string XQuery_printPlanAsXML(HandleRef self);
+  [DllImport("zorba_api")] public static extern string XQuery_printPlanAsDOT(HandleRef self);
+  [DllImport("zorba_api")] public static extern void XQuery_compile__SWIG_0(HandleRef self, string aQuery);
+  [DllImport("zorba_api")] public static extern void XQuery_compile__SWIG_1(HandleRef self, string aQuery, HandleRef aStaticContext);
+  [DllImport("zorba_api")] public static extern void XQuery_destroy(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr XQuery_iterator(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr XQuery_getDynamicContext(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr XQuery_getStaticContext(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr XQuery_getStaticCollectionManager(HandleRef self);
+  [DllImport("zorba_api")] public static extern void XQuery_getExternalVariables(HandleRef self, HandleRef vars);
+  [DllImport("zorba_api")] public static extern void XQuery_execute__SWIG_1(HandleRef self, HandleRef stream);
+  [DllImport("zorba_api")] public static extern void XQuery_execute__SWIG_2(HandleRef self, HandleRef stream, HandleRef serOptions);
+  [DllImport("zorba_api")] public static extern string XQuery_execute__SWIG_3(HandleRef self, HandleRef serOptions);
+  [DllImport("zorba_api")] public static extern IntPtr XQueryException_SWIGUpcast(IntPtr cPtr);
+  [DllImport("zorba_api")] public static extern void delete_XQueryException(HandleRef self);
+  [DllImport("zorba_api")] public static extern uint XQueryException_getColumnBegin(HandleRef self);
+  [DllImport("zorba_api")] public static extern uint XQueryException_getLineBegin(HandleRef self);
+  [DllImport("zorba_api")] public static extern string XQueryException_getQueryURI(HandleRef self);
+  [DllImport("zorba_api")] public static extern void delete_XmlDataManager(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr new_XmlDataManager__SWIG_0(HandleRef aMgr);
+  [DllImport("zorba_api")] public static extern IntPtr new_XmlDataManager__SWIG_1(HandleRef aMgr);
+  [DllImport("zorba_api")] public static extern IntPtr XmlDataManager_getDocumentManager(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr XmlDataManager_getCollectionManager(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr XmlDataManager_getW3CCollectionManager(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr XmlDataManager_parseXML(HandleRef self, string aDoc);
+  [DllImport("zorba_api")] public static extern IntPtr XmlDataManager_parseXMLtoItem__SWIG_0(HandleRef self, string aDoc);
+  [DllImport("zorba_api")] public static extern IntPtr XmlDataManager_parseXMLtoItem__SWIG_1(HandleRef self, HandleRef aStream);
+  [DllImport("zorba_api")] public static extern void delete_Zorba(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr new_Zorba__SWIG_0();
+  [DllImport("zorba_api")] public static extern IntPtr new_Zorba__SWIG_1(HandleRef aZorba);
+  [DllImport("zorba_api")] public static extern IntPtr Zorba_getInstance(HandleRef arg0);
+  [DllImport("zorba_api")] public static extern IntPtr Zorba_createStaticContext(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr Zorba_getXmlDataManager(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr Zorba_createQuery(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr Zorba_compileQuery__SWIG_0(HandleRef self, string aStr);
+  [DllImport("zorba_api")] public static extern IntPtr Zorba_compileQuery__SWIG_1(HandleRef self, string aStr, HandleRef aStaticContext);
+  [DllImport("zorba_api")] public static extern IntPtr Zorba_getItemFactory(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr Zorba_compileQuery__SWIG_2(HandleRef self, string aStr, HandleRef aDiagnosticHandler);
+  [DllImport("zorba_api")] public static extern IntPtr Zorba_compileQuery__SWIG_3(HandleRef self, string aStr, HandleRef aStaticContext, HandleRef aDiagnosticHandler);
+  [DllImport("zorba_api")] public static extern IntPtr Zorba_compileQuery__SWIG_4(HandleRef self, string aStr, HandleRef aCompilerHints, HandleRef aDiagnosticHandler);
+  [DllImport("zorba_api")] public static extern void Zorba_shutdown(HandleRef self);
+  [DllImport("zorba_api")] public static extern string Zorba_getVersion(HandleRef self);
+  [DllImport("zorba_api")] public static extern int Zorba_getMajorVersion(HandleRef self);
+  [DllImport("zorba_api")] public static extern int Zorba_getMinorVersion(HandleRef self);
+  [DllImport("zorba_api")] public static extern int Zorba_getPatchVersion(HandleRef self);
+  [DllImport("zorba_api")] public static extern bool Zorba_isXQueryXSupported(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr Zorba_compileQuery__SWIG_5(HandleRef self, HandleRef stream);
+  [DllImport("zorba_api")] public static extern IntPtr Zorba_compileQuery__SWIG_6(HandleRef self, HandleRef stream, HandleRef aStaticContext);
+  [DllImport("zorba_api")] public static extern void delete_ZorbaConstants(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr new_ZorbaConstants();
+  [DllImport("zorba_api")] public static extern void delete_ZorbaException(HandleRef self);
+  [DllImport("zorba_api")] public static extern string ZorbaException_getDescription(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr ZorbaException_getErrorCode(HandleRef self);
+  [DllImport("zorba_api")] public static extern uint ZorbaException_getFileLineNumber(HandleRef self);
+  [DllImport("zorba_api")] public static extern string ZorbaException_getFileName(HandleRef self);
+  [DllImport("zorba_api")] public static extern string ZorbaException_getErrorCodeAsString(HandleRef aErrorCode);
+  [DllImport("zorba_api")] public static extern void delete_ZorbaIOStream(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr new_ZorbaIOStream();
+  [DllImport("zorba_api")] public static extern void ZorbaIOStream_fillStreamCallbackSwigExplicitZorbaIOStream(HandleRef self);
+  [DllImport("zorba_api")] public static extern void ZorbaIOStream_fillStreamCallback(HandleRef self);
+  [DllImport("zorba_api")] public static extern void ZorbaIOStream_setStream__SWIG_0(HandleRef self, string BYTE, uint aLen);
+  [DllImport("zorba_api")] public static extern void ZorbaIOStream_setStream__SWIG_1(HandleRef self, string aStream, uint aLen, int aBufferLength);
+  [DllImport("zorba_api")] public static extern string ZorbaIOStream_getStream(HandleRef self);
+  [DllImport("zorba_api")] public static extern int ZorbaIOStream_getLen(HandleRef self);
+  [DllImport("zorba_api")] public static extern void ZorbaIOStream_writeSwigExplicitZorbaIOStream(HandleRef self, string BYTE, uint aLen);
+  [DllImport("zorba_api")] public static extern void ZorbaIOStream_write(HandleRef self, string BYTE, uint aLen);
+  [DllImport("zorba_api")] public static extern void ZorbaIOStream_director_connect(HandleRef self, ZorbaIOStream.SwigDelegateZorbaIOStream_0 delegate0, ZorbaIOStream.SwigDelegateZorbaIOStream_1 delegate1);
+  [DllImport("zorba_api")] public static extern void delete_ZorbaStreamBuffer(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr new_ZorbaStreamBuffer(HandleRef aStreamWrapper);
+  [DllImport("zorba_api")] public static extern int ZorbaStreamBuffer_getEOF();
+  [DllImport("zorba_api")] public static extern int ZorbaStreamBuffer_underflow(HandleRef self);
+  [DllImport("zorba_api")] public static extern int ZorbaStreamBuffer_uflow(HandleRef self);
+  [DllImport("zorba_api")] public static extern int ZorbaStreamBuffer_pbackfail(HandleRef self, int ch);
+  [DllImport("zorba_api")] public static extern IntPtr ZorbaStreamBuffer_showmanyc(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr ZorbaStreamBuffer_xsputnSwigExplicitZorbaStreamBuffer(HandleRef self, string BYTE, HandleRef len);
+  [DllImport("zorba_api")] public static extern IntPtr ZorbaStreamBuffer_xsputn(HandleRef self, string BYTE, HandleRef len);
+  [DllImport("zorba_api")] public static extern int ZorbaStreamBuffer_overflowSwigExplicitZorbaStreamBuffer__SWIG_0(HandleRef self, int c);
+  [DllImport("zorba_api")] public static extern int ZorbaStreamBuffer_overflow__SWIG_0(HandleRef self, int c);
+  [DllImport("zorba_api")] public static extern int ZorbaStreamBuffer_overflowSwigExplicitZorbaStreamBuffer__SWIG_1(HandleRef self);
+  [DllImport("zorba_api")] public static extern int ZorbaStreamBuffer_overflow__SWIG_1(HandleRef self);
+  [DllImport("zorba_api")] public static extern void ZorbaStreamBuffer_director_connect(HandleRef self, ZorbaStreamBuffer.SwigDelegateZorbaStreamBuffer_0 delegate0, ZorbaStreamBuffer.SwigDelegateZorbaStreamBuffer_1 delegate1, ZorbaStreamBuffer.SwigDelegateZorbaStreamBuffer_2 delegate2);
+  [DllImport("zorba_api")] public static extern void delete_SerializationOptions(HandleRef self);
+  [DllImport("zorba_api")] public static extern void SerializationOptions_setSerializationMethod(HandleRef self, int aSerializationMethod);
+  [DllImport("zorba_api")] public static extern void SerializationOptions_setByteOrderMark(HandleRef self, int aByteOrderMark);
+  [DllImport("zorba_api")] public static extern void SerializationOptions_setEscapeUriAttributes(HandleRef self, int aEscapeUriAttributes);
+  [DllImport("zorba_api")] public static extern void SerializationOptions_setIncludeContentType(HandleRef self, int aIncludeContentType);
+  [DllImport("zorba_api")] public static extern void SerializationOptions_setIndent(HandleRef self, int aIndent);
+  [DllImport("zorba_api")] public static extern void SerializationOptions_setNormalizationForm(HandleRef self, int aNormalizationForm);
+  [DllImport("zorba_api")] public static extern void SerializationOptions_setOmitXMLDeclaration(HandleRef self, int aOmitXMLDeclaration);
+  [DllImport("zorba_api")] public static extern void SerializationOptions_setStandalone(HandleRef self, int aStandalone);
+  [DllImport("zorba_api")] public static extern void SerializationOptions_setUndeclarePrefixes(HandleRef self, int aUndeclarePrefixes);
+  [DllImport("zorba_api")] public static extern void SerializationOptions_setSerializerOption(HandleRef self, string parameter, string value);
+  [DllImport("zorba_api")] public static extern IntPtr new_SerializationOptions();
+  [DllImport("zorba_api")] public static extern void delete_TypeIdentifier(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr new_TypeIdentifier__SWIG_0(HandleRef aTypeIdentifier);
+  [DllImport("zorba_api")] public static extern IntPtr new_TypeIdentifier__SWIG_1(HandleRef aZTypeIdentifier);
+  [DllImport("zorba_api")] public static extern IntPtr TypeIdentifier_getContentType(HandleRef self);
+  [DllImport("zorba_api")] public static extern int TypeIdentifier_getKind(HandleRef self);
+  [DllImport("zorba_api")] public static extern string TypeIdentifier_getLocalName(HandleRef self);
+  [DllImport("zorba_api")] public static extern int TypeIdentifier_getQuantifier(HandleRef self);
+  [DllImport("zorba_api")] public static extern int TypeIdentifier_getRefCount(HandleRef self);
+  [DllImport("zorba_api")] public static extern string TypeIdentifier_getUri(HandleRef self);
+  [DllImport("zorba_api")] public static extern bool TypeIdentifier_isLocalNameWildcard(HandleRef self);
+  [DllImport("zorba_api")] public static extern bool TypeIdentifier_isUriWildcard(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr TypeIdentifier_createAnyNodeType__SWIG_0(int quantifier);
+  [DllImport("zorba_api")] public static extern IntPtr TypeIdentifier_createAnyNodeType__SWIG_1();
+  [DllImport("zorba_api")] public static extern IntPtr TypeIdentifier_createAttributeType__SWIG_0(string uri, bool uriWildcard, string localNameName, bool localNameWildcard, HandleRef contentType, int quantifier);
+  [DllImport("zorba_api")] public static extern IntPtr TypeIdentifier_createAttributeType__SWIG_1(string uri, bool uriWildcard, string localNameName, bool localNameWildcard, HandleRef contentType);
+  [DllImport("zorba_api")] public static extern IntPtr TypeIdentifier_createCommentType__SWIG_0(int quantifier);
+  [DllImport("zorba_api")] public static extern IntPtr TypeIdentifier_createCommentType__SWIG_1();
+  [DllImport("zorba_api")] public static extern IntPtr TypeIdentifier_createDocumentType();
+  [DllImport("zorba_api")] public static extern IntPtr TypeIdentifier_createElementType__SWIG_0(string uri, bool uriWildcard, string localName, bool localNameWildcard, HandleRef contentType, int quantifier);
+  [DllImport("zorba_api")] public static extern IntPtr TypeIdentifier_createElementType__SWIG_1(string uri, bool uriWildcard, string localName, bool localNameWildcard, HandleRef contentType);
+  [DllImport("zorba_api")] public static extern IntPtr TypeIdentifier_createEmptyType();
+  [DllImport("zorba_api")] public static extern IntPtr TypeIdentifier_createItemType__SWIG_0(int quantifier);
+  [DllImport("zorba_api")] public static extern IntPtr TypeIdentifier_createItemType__SWIG_1();
+  [DllImport("zorba_api")] public static extern IntPtr TypeIdentifier_createNamedType__SWIG_0(string uri, string localName, int quantifier);
+  [DllImport("zorba_api")] public static extern IntPtr TypeIdentifier_createNamedType__SWIG_1(string uri, string localName);
+  [DllImport("zorba_api")] public static extern IntPtr TypeIdentifier_createPIType__SWIG_0(int quantifier);
+  [DllImport("zorba_api")] public static extern IntPtr TypeIdentifier_createPIType__SWIG_1();
+  [DllImport("zorba_api")] public static extern IntPtr TypeIdentifier_createTextType__SWIG_0(int quantifier);
+  [DllImport("zorba_api")] public static extern IntPtr TypeIdentifier_createTextType__SWIG_1();
+  [DllImport("zorba_api")] public static extern void delete_Store(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr Store_getStore(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr new_Iterator();
+  [DllImport("zorba_api")] public static extern void delete_Iterator(HandleRef self);
+  [DllImport("zorba_api")] public static extern void Iterator_open(HandleRef self);
+  [DllImport("zorba_api")] public static extern bool Iterator_next(HandleRef self, HandleRef aItem);
+  [DllImport("zorba_api")] public static extern void Iterator_close(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr new_ItemSequence(HandleRef aItem);
+  [DllImport("zorba_api")] public static extern void delete_ItemSequence(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr ItemSequence_getIterator(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr new_StringVector();
+  [DllImport("zorba_api")] public static extern void delete_StringVector(HandleRef self);
+  [DllImport("zorba_api")] public static extern void StringVector_Add(HandleRef self, string x);
+  [DllImport("zorba_api")] public static extern IntPtr new_StringPairVector();
+  [DllImport("zorba_api")] public static extern void delete_StringPairVector(HandleRef self);
+  [DllImport("zorba_api")] public static extern void StringPairVector_Add(HandleRef self, HandleRef x);
+  [DllImport("zorba_api")] public static extern int StringPairVector_size(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr StringPairVector_getitem(HandleRef self, int index);
+  [DllImport("zorba_api")] public static extern IntPtr new_ItemVector();
+  [DllImport("zorba_api")] public static extern void delete_ItemVector(HandleRef self);
+  [DllImport("zorba_api")] public static extern void ItemVector_Add(HandleRef self, HandleRef x);
+  [DllImport("zorba_api")] public static extern IntPtr new_DiagnosticHandler();
+  [DllImport("zorba_api")] public static extern void delete_DiagnosticHandler(HandleRef self);
+  [DllImport("zorba_api")] public static extern void DiagnosticHandler_error(HandleRef self, HandleRef e);
+  [DllImport("zorba_api")] public static extern void DiagnosticHandler_errorSwigExplicitDiagnosticHandler(HandleRef self, HandleRef e);
+  [DllImport("zorba_api")] public static extern void DiagnosticHandler_director_connect(HandleRef self, DiagnosticHandler.SwigDelegateDiagnosticHandler_0 delegate0);
+  [DllImport("zorba_api")] public static extern IntPtr new_CompilerHints();
+  [DllImport("zorba_api")] public static extern void delete_CompilerHints(HandleRef self);
+  [DllImport("zorba_api")] public static extern void delete_DynamicContext(HandleRef self);
+  [DllImport("zorba_api")] public static extern bool DynamicContext_setVariable(HandleRef self, string aQName, HandleRef aItem);
+  [DllImport("zorba_api")] public static extern bool DynamicContext_setContextItem(HandleRef self, HandleRef aItem);
+  [DllImport("zorba_api")] public static extern void delete_DocumentManager(HandleRef self);
+  [DllImport("zorba_api")] public static extern void DocumentManager_put(HandleRef self, string aURI, HandleRef aDocument);
+  [DllImport("zorba_api")] public static extern void delete_CollectionManager(HandleRef self);
+  [DllImport("zorba_api")] public static extern void CollectionManager_createCollection(HandleRef self, HandleRef aName, HandleRef aContents);
+  [DllImport("zorba_api")] public static extern IntPtr CollectionManager_getCollection(HandleRef self, HandleRef aName);
+  [DllImport("zorba_api")] public static extern void delete_Collection(HandleRef self);
+  [DllImport("zorba_api")] public static extern IntPtr Collection_contents(HandleRef self);
+}
+
+}
