@@ -51,8 +51,10 @@ void DiagnosticHandler::error(ZorbaException& e) {
 }
 
 void report(const Failure& f, DiagnosticHandler* handler) {
-  if (handler) handler->error(*f.ex);
-  else toCallback(*f.ex);
+  if (handler) {
+    handler->received.push_back(f.ex);
+    handler->error(*f.ex);
+  } else toCallback(*f.ex);
 }
 
 XmlErrors::XmlErrors() : previousContext(xmlStructuredErrorContext), previousHandler(xmlStructuredError) {

@@ -55,6 +55,7 @@ struct Failure { std::shared_ptr<ZorbaException> ex; };
 // which reports the error as if no handler had been given.
 struct DiagnosticHandler {
   void (*onError)(ZorbaException*, BOOL isQueryException) = nullptr;
+  std::vector<std::shared_ptr<ZorbaException>> received;  // kept while C# may read them
   void error(ZorbaException& e);
 };
 
