@@ -57,10 +57,18 @@ void report(const Failure& f, DiagnosticHandler* handler) {
   } else toCallback(*f.ex);
 }
 
-XmlErrors::XmlErrors() : previousContext(xmlStructuredErrorContext), previousHandler(xmlStructuredError) {
+static void ignore(void*, const char*, ...) {}
+
+XmlErrors::XmlErrors()
+    : previousContext(xmlStructuredErrorContext), previousGenericContext(xmlGenericErrorContext),
+      previousHandler(xmlStructuredError), previousGeneric(xmlGenericError) {
   xmlSetStructuredErrorFunc(this, onError);
+  xmlSetGenericErrorFunc(nullptr, ignore);  // libxml2's plain messages repeat the structured ones
 }
-XmlErrors::~XmlErrors() { xmlSetStructuredErrorFunc(previousContext, previousHandler); }
+XmlErrors::~XmlErrors() {
+  xmlSetStructuredErrorFunc(previousContext, previousHandler);
+  xmlSetGenericErrorFunc(previousGenericContext, previousGeneric);
+}
 
 void XmlErrors::onError(void* self, xmlErrorPtr e) {
   auto* errors = static_cast<XmlErrors*>(self);
@@ -311,7 +319,7 @@ QueryData::~QueryData() {
 // The XQuery code for a libxml2 XPath error.
 static const char* xpathCode(int error, bool compiling) {
   switch (error) {
-    case XPATH_UNDEF_VARIABLE_ERROR: return compiling ? "XPST0008" : "XPDY0002";
+    case XPATH_UNDEF_VARIABLE_ERROR: return "XPST0008";
     case XPATH_UNKNOWN_FUNC_ERROR:
     case XPATH_INVALID_ARITY: return "XPST0017";
     case XPATH_UNDEF_PREFIX_ERROR: return "XPST0081";

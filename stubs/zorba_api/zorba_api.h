@@ -92,8 +92,9 @@ inline char* out(const std::string& s) { return strdup(s.c_str()); }  // .NET fr
 struct XmlErrors {
   std::string message;
   int code = 0, line = 0, column = 0;
-  void* previousContext;
+  void *previousContext, *previousGenericContext;
   xmlStructuredErrorFunc previousHandler;
+  xmlGenericErrorFunc previousGeneric;
   XmlErrors();
   ~XmlErrors();
   static void onError(void* self, xmlErrorPtr e);
