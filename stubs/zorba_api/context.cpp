@@ -1,3 +1,4 @@
+// Part of the stand-in for the native engine library (see zorba_api.h and README.md).
 // Static contexts (StaticContext, ZorbaConstants) and static types (SequenceType, TypeIdentifier).
 #include "zorba_api.h"
 

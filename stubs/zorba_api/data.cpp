@@ -1,3 +1,4 @@
+// Part of the stand-in for the native engine library (see zorba_api.h and README.md).
 // Documents and collections: the data managers, doc() loading, collections and indexes.
 #include "zorba_api.h"
 

@@ -1,3 +1,4 @@
+// Part of the stand-in for the native engine library (see zorba_api.h and README.md).
 // Engine and queries: errors and their callback, store and engine, the prolog reader, compiling
 // and evaluating queries with libxml2's XPath engine, iterators, dynamic context, plans.
 #include "zorba_api.h"

@@ -1,3 +1,4 @@
+// Part of the stand-in for the native engine library (see zorba_api.h and README.md).
 // The item factory: atomic values checked against their XML Schema 1.1 types and written in
 // canonical form, nodes built into libxml2 documents, JSON items.
 #include "zorba_api.h"

@@ -1,3 +1,4 @@
+// Part of the stand-in for the native engine library (see zorba_api.h and README.md).
 // Items: values, nodes and their documents, the Item members, serialization, pairs and vectors.
 #include "zorba_api.h"
 

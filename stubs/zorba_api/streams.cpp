@@ -1,3 +1,4 @@
+// Part of the stand-in for the native engine library (see zorba_api.h and README.md).
 // Streams: ZorbaIOStream, ZorbaStreamBuffer, and the calls that read or write a ZorbaIOStream.
 #include "zorba_api.h"
 
