@@ -39,12 +39,6 @@ SctxData& sctxOf(StaticContext* sc) {
   return *c;
 }
 
-static const QName& qnameOf(Item* item) {
-  Value& v = value(item);
-  if (v.kind != Kind::Atomic || v.type != "QName") fail("XPTY0004", "a QName item is needed");
-  return v.qname;
-}
-
 static StaticContext* wrap(std::shared_ptr<SctxData> c) { return new StaticContext{std::move(c)}; }
 static SequenceType* seq(std::shared_ptr<TypeData> t) { return new SequenceType{std::move(t)}; }
 

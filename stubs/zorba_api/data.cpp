@@ -98,12 +98,6 @@ API void DocumentManager_put(DocumentManager* m, const char* aURI, Item* aDocume
 }
 
 // ---- collections ----------------------------------------------------------------------------
-static QName qnameOf(Item* name) {
-  Value& v = value(name);
-  if (v.kind != Kind::Atomic || v.type != "QName") fail("XPTY0004", "the name must be an xs:QName");
-  return v.qname;
-}
-
 static void createCollection(Engine& e, const std::string& key, const std::string& shown,
                              ItemSequence* contents) {
   std::vector<Item> items;

@@ -387,18 +387,10 @@ void compileQuery(QueryData& q, const std::string& text, const std::shared_ptr<S
   q.compiled = true;
 }
 
-static bool isNumeric(const std::string& type) {
-  static const std::set<std::string> numeric = {
-      "double", "float", "decimal", "integer", "long", "int", "short", "byte", "unsignedLong",
-      "unsignedInt", "unsignedShort", "unsignedByte", "positiveInteger", "negativeInteger",
-      "nonPositiveInteger", "nonNegativeInteger"};
-  return numeric.count(type) > 0;
-}
-
 static xmlXPathObjectPtr toXPath(const Value& v) {
   if (v.kind == Kind::Node) return xmlXPathNewNodeSet(v.node);
   if (v.kind == Kind::Atomic && v.type == "boolean") return xmlXPathNewBoolean(v.text == "true");
-  if (v.kind == Kind::Atomic && isNumeric(v.type)) return xmlXPathNewFloat(strtod(v.text.c_str(), nullptr));
+  if (numeric(v)) return xmlXPathNewFloat(strtod(v.text.c_str(), nullptr));
   return xmlXPathNewString(BAD_CAST stringValue(v).c_str());
 }
 

@@ -334,13 +334,6 @@ std::string readStream(std::istream* s) {
 }
 
 // ---- nodes ----------------------------------------------------------------------------------
-const QName& qnameOf(Item* item) {
-  Value& v = value(item);
-  if (v.kind != Kind::Atomic || v.type != "QName")
-    fail("XPTY0004", "a node name must be a QName item");
-  return v.qname;
-}
-
 // Where a new node goes: under the parent item's element (or document, but not for an
 // attribute), else at the top of a new fragment, which then keeps it.
 struct Place {

@@ -79,6 +79,12 @@ Value& value(Item* item) {
   return *i.v;
 }
 
+const QName& qnameOf(Item* item) {
+  Value& v = value(item);
+  if (v.kind != Kind::Atomic || v.type != "QName") fail("XPTY0004", "a QName item is needed");
+  return v.qname;
+}
+
 Iterator* newIterator(std::vector<Item> items) {
   auto* it = new Iterator();
   it->items = std::move(items);
@@ -90,7 +96,7 @@ static const std::set<std::string> INTEGERS = {
     "integer", "nonPositiveInteger", "negativeInteger", "long", "int", "short", "byte",
     "nonNegativeInteger", "unsignedLong", "unsignedInt", "unsignedShort", "unsignedByte",
     "positiveInteger"};
-static bool numeric(const Value& v) {
+bool numeric(const Value& v) {
   return v.kind == Kind::Atomic && (INTEGERS.count(v.type) || v.type == "double" ||
                                     v.type == "float" || v.type == "decimal");
 }

@@ -197,18 +197,14 @@ API int ZorbaStreamBuffer_overflowSwigExplicitZorbaStreamBuffer__SWIG_1(ZorbaStr
 }
 
 // ---- the stream overloads of other classes
-// As the string overloads: a null context or null options give the defaults.
-static XQuery* compileFrom(Zorba* z, ZorbaIOStream* s, StaticContext* sc) {
-  auto q = std::make_shared<QueryData>();
-  engineOf(q->engine = self(z).e);
-  compileQuery(*q, readAll(self(s)), sc ? (sctxOf(sc), sc->c) : nullptr);
-  return new XQuery{q};
+// As the string overloads (engine.cpp), with the text read from the stream; a null context or
+// null options give the defaults.
+API XQuery* Zorba_compileQuery__SWIG_1(Zorba* z, const char* text, StaticContext* sc);
+API XQuery* Zorba_compileQuery__SWIG_6(Zorba* z, ZorbaIOStream* s, StaticContext* sc) {
+  return guard([&] { return Zorba_compileQuery__SWIG_1(z, readAll(self(s)).c_str(), sc); });
 }
 API XQuery* Zorba_compileQuery__SWIG_5(Zorba* z, ZorbaIOStream* s) {
-  return guard([&] { return compileFrom(z, s, nullptr); });
-}
-API XQuery* Zorba_compileQuery__SWIG_6(Zorba* z, ZorbaIOStream* s, StaticContext* sc) {
-  return guard([&] { return compileFrom(z, s, sc); });
+  return Zorba_compileQuery__SWIG_6(z, s, nullptr);
 }
 
 API void XQuery_execute__SWIG_2(XQuery* x, ZorbaIOStream* s, SerializationOptions* o) {

@@ -137,8 +137,10 @@ ValuePtr atomic(const std::string& type, const std::string& text);
 ValuePtr nodeValue(xmlNodePtr node);
 ValuePtr qnameValue(const QName& name);
 std::string stringValue(const Value& v);
+bool numeric(const Value& v);        // an atomic value of a numeric type
 std::string formatDouble(double d);  // XQuery's string form: 42, 0.5, NaN, INF, -INF, 1.0E20
 Value& value(Item* item);            // the item's value; a null item is an error
+const QName& qnameOf(Item* item);    // an xs:QName item's name; any other item is an error
 
 struct Iterator {
   std::vector<Item> items;
