@@ -62,6 +62,7 @@ public class DataTests {
     byBase.setBaseURI("file://" + dir + "/");
     Assert.EndsWith("file", zorba.compileQuery("string(doc('f.xml'))", byBase).execute());
     Assert.EndsWith("put", zorba.compileQuery("string(doc('shadowed.xml'))", byBase).execute());
+    Assert.EndsWith("\n1", zorba.compileQuery("count(doc('f.xml')/a | doc('f.xml')/a)", byBase).execute());
     var byPath = zorba.createStaticContext();
     var path = new StringVector();
     foreach (var d in new[] { "/none", dir }) path.Add(d);

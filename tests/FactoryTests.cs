@@ -55,6 +55,7 @@ public class FactoryTests {
     var obj = f.createJSONObject(pairs);
     Assert.Equal("{\"k\":\"v\"}", obj.serialize());
     Assert.False(obj.isAtomic() || obj.isNode());
+    Assert.True(f.createJSONNull().isAtomic());
     Assert.NotEqual(Type(obj), Type(f.createJSONArray(strings)));
     Assert.Equal("API0001", Code(() => f.createJSONObject((SWIGTYPE_p_std__vectorT_std__pairT_Item_Item_t_t)null)));
   }
@@ -77,6 +78,10 @@ public class FactoryTests {
     Assert.Equal("100000000000000000000", f.createDecimalFromDouble(1e20).getStringValue());
     Assert.Equal("-INF", f.createDouble("-INF").getStringValue());
     Assert.Equal("0.1", f.createFloat("0.1").getStringValue());
+    Assert.Equal("0.30000000000000004", f.createDouble(0.1 + 0.2).getStringValue());
+    Assert.Equal(Math.PI, f.createDouble(Math.PI).getDoubleValue());
+    Assert.Equal(("0.000015", "0.00001", "1.0E20", "1.5E-7"), (f.createDouble(0.000015).getStringValue(),
+        f.createFloat(1e-5f).getStringValue(), f.createDouble(1e20).getStringValue(), f.createDouble(1.5e-7).getStringValue()));
     Bad(() => f.createDecimal("1e3"), () => f.createDecimalFromDouble(double.NaN), () => f.createDouble("1.5e"),
         () => f.createDouble("1e400"), () => f.createFloat("1e39"), () => f.createDouble("inf"));
   }
@@ -87,6 +92,8 @@ public class FactoryTests {
     Assert.Equal("2021-01-01T00:00:00Z", f.createDateTime("2020-12-31T24:00:00+00:00").getStringValue());
     Assert.Equal("10:00:00.5", f.createTime("10:00:00.500").getStringValue());
     Assert.Equal("01:02:03-03:00", f.createTime(1, 2, 3, -3).getStringValue());
+    Assert.Equal("10:00:59.9999999", f.createTime(10, 0, 59.9999999).getStringValue());
+    Assert.Equal("2020-01-02T03:04:00.1234567Z", f.createDateTime(2020, 1, 2, 3, 4, 0.1234567, 0).getStringValue());
     Assert.Equal("xs:dateTimeStamp", Type(f.createDateTimeStamp(2020, 1, 1, 0, 0, 0, 0)));
     Bad(() => f.createDate("2023-02-29"), () => f.createDate(2020, 13, 1), () => f.createDate("20-01-01"),
         () => f.createTime("10:60:00"), () => f.createTime(1, 0, 0, 15), () => f.createTime("10:00:00+14:30"),

@@ -93,7 +93,9 @@ public class ItemTests {
     var doc = Doc("<!--c--><?p d?><a>t<![CDATA[x]]></a>");
     var top = All(doc.getChildren());
     Assert.Equal(new[] { 8, 7, 1 }, top.Select(i => i.getNodeKind()));
-    Assert.Equal(new[] { 3, 3 }, All(top[2].getChildren()).Select(i => i.getNodeKind()));
+    Assert.Equal("tx", All(top[2].getChildren()).Single().getStringValue());
+    var entity = All(Doc("<!DOCTYPE r [<!ENTITY e \"ENT\">]><r>a&e;b<![CDATA[c]]>d</r>").getChildren()).Last();
+    Assert.Equal("aENTbcd", All(entity.getChildren()).Single().getStringValue());
     Assert.Equal(9, top[0].getParent().getNodeKind());
     Assert.True(doc.getParent().isNull());
     Assert.True(F.createCommentNode(null, "c").getParent().isNull());
@@ -124,6 +126,8 @@ public class ItemTests {
     Assert.Equal("\uFEFFt ", Ser(a, "method", "text", "byte-order-mark", "yes"));
     Assert.Equal("<a xmlns:p=\"u\" x=\"1\"><p:b>t</p:b> <br></a>",
                  Ser(a, "method", "html", "include-content-type", "no"));
+    var scoped = All(All(Doc("<r xmlns:t='urn:t'><v type='t:int'/></r>").getChildren())[0].getChildren())[0];
+    Assert.Equal("<v xmlns:t=\"urn:t\" type=\"t:int\"/>", Ser(scoped, "omit-xml-declaration", "yes"));
     Assert.Equal("x=\"1\"", Ser(All(root.getAttributes())[0], "omit-xml-declaration", "yes"));
     Assert.Equal("SEPM0016", Code(() => Ser(a, "indentation", "yes")));
     Assert.Equal("SEPM0016", Code(() => Ser(a, "indent", "maybe")));

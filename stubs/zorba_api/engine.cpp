@@ -333,7 +333,7 @@ static const char* xpathCode(int error, bool compiling) {
 namespace {
 struct Evaluation {
   const SctxData* sctx;
-  std::vector<std::shared_ptr<Doc>> documents;  // loaded by doc(), kept while the query runs
+  std::map<std::string, std::shared_ptr<Doc>> documents;  // by URI, loaded by doc() once a run
   std::shared_ptr<Failure> failure;
 };
 thread_local Evaluation* evaluation = nullptr;
@@ -343,8 +343,9 @@ static void docFunction(xmlXPathParserContextPtr ctxt, int nargs) {
   CHECK_ARITY(1);
   xmlChar* uri = xmlXPathPopString(ctxt);
   try {
-    auto doc = loadDocument(*evaluation->sctx, uri ? (const char*)uri : "");
-    evaluation->documents.push_back(doc);
+    std::string key = uri ? (const char*)uri : "";
+    auto& doc = evaluation->documents[key];
+    if (!doc) doc = loadDocument(*evaluation->sctx, key);
     valuePush(ctxt, xmlXPathNewNodeSet((xmlNodePtr)doc->doc));
   } catch (const Failure& f) {
     evaluation->failure = std::make_shared<Failure>(f);
@@ -449,7 +450,7 @@ std::vector<Item> evaluate(QueryData& q) {
 std::shared_ptr<Doc> parseDocument(const std::string& xml, const std::string& baseURI) {
   XmlErrors errors;
   xmlDocPtr doc = xmlReadMemory(xml.data(), (int)xml.size(), baseURI.empty() ? nullptr : baseURI.c_str(),
-                                nullptr, XML_PARSE_NONET);
+                                nullptr, XML_PARSE_NONET | XML_PARSE_NOENT | XML_PARSE_NOCDATA);
   if (!doc)
     fail("FODC0006", "line " + std::to_string(errors.line) + ", column " + std::to_string(errors.column) +
                          ": " + errors.message);

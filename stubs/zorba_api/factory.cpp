@@ -91,30 +91,7 @@ ValuePtr decimal(const std::string& text) {
 // The shortest digits that read back as d, written without an exponent.
 ValuePtr decimalFromDouble(double d) {
   if (!std::isfinite(d)) bad("decimal", formatDouble(d));
-  char buf[64];
-  for (int p = 1; p <= 17; p++) {
-    snprintf(buf, sizeof buf, "%.*e", p - 1, d);
-    if (strtod(buf, nullptr) == d) break;
-  }
-  std::string s = buf, digits;
-  size_t e = s.find('e');
-  for (char c : s.substr(0, e))
-    if (isdigit((unsigned char)c)) digits += c;
-  int point = std::stoi(s.substr(e + 1)) + 1;  // the value is 0.<digits> * 10^point
-  if (point < 0) digits.insert(0, -point, '0'), point = 0;
-  if (point > (int)digits.size()) digits.append(point - digits.size(), '0');
-  return atomic("decimal", decimalText((d < 0 ? "-" : "") + digits.substr(0, point) + "." +
-                                       digits.substr(point)));
-}
-
-// A float in the shortest digits that read back as it.
-std::string floatText(float f) {
-  char buf[32];
-  for (int p = 1; p <= 9; p++) {
-    snprintf(buf, sizeof buf, "%.*g", p, f);
-    if (strtof(buf, nullptr) == f) break;
-  }
-  return formatDouble(strtod(buf, nullptr));
+  return atomic("decimal", decimalText(plainNumber(d)));
 }
 
 ValuePtr floating(const std::string& type, const std::string& text) {
@@ -124,7 +101,7 @@ ValuePtr floating(const std::string& type, const std::string& text) {
   if (s.find("INF") == std::string::npos &&
       (std::isinf(d) || (type == "float" && std::isinf((float)d))))
     bad(type, text);
-  return atomic(type, type == "float" ? floatText(d) : formatDouble(d));
+  return atomic(type, formatDouble(d, type == "float"));
 }
 
 // ---- dates, times, durations ----------------------------------------------------------------
@@ -199,7 +176,9 @@ ValuePtr dateTime(const std::string& type, Str fmt, const std::string& text,
 // Component forms, read back through dateTime().
 std::string year(int y) { return format("%s%04d", y < 0 ? "-" : "", std::abs(y)); }
 std::string ymd(int y, int m, int d) { return year(y) + format("-%02d-%02d", m, d); }
-std::string hms(int h, int m, double s) { return format("%02d:%02d:%09.6f", h, m, s); }
+std::string hms(int h, int m, double s) {
+  return format("%02d:%02d:", h, m) + (s < 10 ? "0" : "") + plainNumber(s);
+}
 std::string zone(int hours) { return hours ? format("%+03d:00", hours) : "Z"; }
 
 // A duration is months and seconds under one sign; the canonical form carries the largest units.
@@ -533,7 +512,7 @@ CREATE(createPositiveInteger, integer("positiveInteger", std::to_string(n)), uns
 CREATE(createDouble__SWIG_0, floating("double", in(s)), Str s)
 CREATE(createDouble__SWIG_1, atomic("double", formatDouble(d)), double d)
 CREATE(createFloat__SWIG_0, floating("float", in(s)), Str s)
-CREATE(createFloat__SWIG_1, atomic("float", floatText(d)), float d)
+CREATE(createFloat__SWIG_1, atomic("float", formatDouble(d, true)), float d)
 
 CREATE(createDate__SWIG_0, dateTime("date", "Y-M-D", in(s)), Str s)
 CREATE(createDate__SWIG_1, dateTime("date", "Y-M-D", ymd(y, m, d)), short y, short m, short d)

@@ -54,23 +54,39 @@ std::string stringValue(const Value& v) {
   return v.kind == Kind::JsonNull ? "null" : "";
 }
 
-std::string formatDouble(double d) {
+// The shortest "%e" form of d that reads back as it (as a float when single).
+static std::string shortestE(double d, bool single) {
+  char buf[64];
+  for (int p = 1; p <= 17; p++) {
+    snprintf(buf, sizeof buf, "%.*e", p - 1, d);
+    if (single ? strtof(buf, nullptr) == (float)d : strtod(buf, nullptr) == d) break;
+  }
+  return buf;
+}
+
+std::string plainNumber(double d, bool single) {
+  std::string s = shortestE(d, single), digits;
+  size_t e = s.find('e');
+  for (char c : s.substr(0, e))
+    if (isdigit((unsigned char)c)) digits += c;
+  int point = std::stoi(s.substr(e + 1)) + 1;  // |d| is 0.<digits> * 10^point
+  if (point <= 0) digits.insert(0, 1 - point, '0'), point = 1;
+  if (point > (int)digits.size()) digits.append(point - digits.size(), '0');
+  std::string r = (d < 0 ? "-" : "") + digits.substr(0, point);
+  return point < (int)digits.size() ? r + "." + digits.substr(point) : r;
+}
+
+std::string formatDouble(double d, bool single) {
   if (std::isnan(d)) return "NaN";
   if (std::isinf(d)) return d > 0 ? "INF" : "-INF";
-  char buf[64];
-  double a = std::fabs(d);
   if (d == 0) return std::signbit(d) ? "-0" : "0";
-  if (a >= 1e-6 && a < 1e6) {
-    snprintf(buf, sizeof buf, "%.15g", d);
-    return buf;
-  }
-  snprintf(buf, sizeof buf, "%.15E", d);  // canonical form: mantissa with a '.', exponent E
-  std::string s = buf;
-  size_t e = s.find('E');
-  std::string mant = s.substr(0, e), exp = s.substr(e + 1);
-  while (mant.back() == '0' && mant[mant.size() - 2] != '.') mant.pop_back();
-  int x = std::stoi(exp);
-  return mant + "E" + std::to_string(x);
+  double a = std::fabs(d);
+  if (a >= 1e-6 && a < 1e6) return plainNumber(d, single);
+  std::string s = shortestE(d, single);  // canonical form: mantissa with a '.', exponent E
+  size_t e = s.find('e');
+  std::string mant = s.substr(0, e);
+  if (mant.find('.') == std::string::npos) mant += ".0";
+  return mant + "E" + std::to_string(std::stoi(s.substr(e + 1)));
 }
 
 Value& value(Item* item) {
@@ -202,7 +218,9 @@ API BOOL Item_getBooleanValue(Item* p) {
 
 API BOOL Item_isNull(Item* p) { return guard([&]() -> BOOL { return !self(p).v; }); }
 API BOOL Item_isAtomic(Item* p) {
-  return guard([&]() -> BOOL { return self(p).v && p->v->kind == Kind::Atomic; });
+  return guard([&]() -> BOOL {
+    return self(p).v && (p->v->kind == Kind::Atomic || p->v->kind == Kind::JsonNull);
+  });
 }
 API BOOL Item_isNode(Item* p) {
   return guard([&]() -> BOOL { return self(p).v && p->v->kind == Kind::Node; });
@@ -327,7 +345,7 @@ static std::string escape(const std::string& s, bool attribute) {
   return r;
 }
 
-// A copy in a document of its own: it declares the namespaces it uses, and libxml2's HTML
+// A copy in a document of its own: it declares the namespaces in scope, and libxml2's HTML
 // output may add its content-type meta element there.
 static std::string xml(const Value& v, const SerializationOptions& o) {
   if (kindOf(v.node) == 2) {
@@ -337,7 +355,13 @@ static std::string xml(const Value& v, const SerializationOptions& o) {
   }
   bool html = o.method == 1, isDoc = kindOf(v.node) == 9;
   xmlDocPtr doc = isDoc ? xmlCopyDoc((xmlDocPtr)v.node, 1) : xmlNewDoc(BAD_CAST "1.0");
-  if (!isDoc) xmlAddChild((xmlNodePtr)doc, xmlDocCopyNode(v.node, doc, 1));
+  if (!isDoc) {
+    xmlNodePtr copy = xmlAddChild((xmlNodePtr)doc, xmlDocCopyNode(v.node, doc, 1));
+    xmlNsPtr* inScope = copy->type == XML_ELEMENT_NODE ? xmlGetNsList(v.node->doc, v.node) : nullptr;
+    for (xmlNsPtr* ns = inScope; ns && *ns; ns++)
+      xmlNewNs(copy, (*ns)->href, (*ns)->prefix);  // does nothing where the copy declares the prefix
+    xmlFree(inScope);
+  }
   int flags = XML_SAVE_NO_DECL | (o.indent == 0 ? XML_SAVE_FORMAT : 0) |
               (html ? XML_SAVE_AS_HTML : o.method == 2 ? XML_SAVE_XHTML : 0);
   xmlBufferPtr buf = xmlBufferCreate();

@@ -138,7 +138,10 @@ ValuePtr nodeValue(xmlNodePtr node);
 ValuePtr qnameValue(const QName& name);
 std::string stringValue(const Value& v);
 bool numeric(const Value& v);        // an atomic value of a numeric type
-std::string formatDouble(double d);  // XQuery's string form: 42, 0.5, NaN, INF, -INF, 1.0E20
+// XQuery's string form in the shortest digits that read back as d (as a float when single):
+// 42, 0.5, NaN, INF, -INF, 1.0E20
+std::string formatDouble(double d, bool single = false);
+std::string plainNumber(double d, bool single = false);  // the same digits without an exponent
 Value& value(Item* item);            // the item's value; a null item is an error
 const QName& qnameOf(Item* item);    // an xs:QName item's name; any other item is an error
 
