@@ -70,10 +70,15 @@ public class DiagnosticHandler : IDisposable {
   }
 
   /// <summary>
-  /// The native side keeps the exception; a query error comes as an XQueryException.
+  /// The native side keeps the exception; a query error comes as an XQueryException. What error
+  /// throws must not cross the native side: the call that reported the error throws it on return.
   /// </summary>
   private void SwigDirectorerror(IntPtr exception, bool isQueryException) {
-    error(isQueryException ? new XQueryException(exception, false) : new ZorbaException(exception, false));
+    try {
+      error(isQueryException ? new XQueryException(exception, false) : new ZorbaException(exception, false));
+    } catch (Exception e) {
+      zorba_apiPINVOKE.SWIGPendingException.Set(e);
+    }
   }
 
   private static Type[] swigMethodTypes0 = new Type[] { typeof(ZorbaException) };

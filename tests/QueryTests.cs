@@ -50,6 +50,9 @@ public class QueryTests {
     var later = zorba.createQuery();
     later.compile("concat(\"a\", \"b\")");
     Assert.Equal("<?xml version=\"1.0\" encoding=\"UTF-8\"?>\nab", new XQuery(later).execute());
+    var atomic = zorba.compileQuery("1 + 1");
+    atomic.getDynamicContext().setContextItem(zorba.getItemFactory().createString("ctx"));
+    Assert.EndsWith("2", atomic.execute());
   }
 
   [Fact]
@@ -79,6 +82,28 @@ public class QueryTests {
   }
 
   [Fact]
+  public void PrologWordsWithoutTheirSecondWordStartTheBody() {
+    var query = zorba.compileQuery("module/name");
+    query.getDynamicContext().setContextItem(Doc("<module><name>m</name></module>"));
+    Assert.EndsWith("<name>m</name>", query.execute());
+    Assert.EndsWith("0", zorba.compileQuery("count(declare)").execute());
+  }
+
+  class Thrower : DiagnosticHandler {
+    public override void error(ZorbaException exception) { throw new InvalidOperationException("mine"); }
+  }
+  class Passer : DiagnosticHandler {
+    public override void error(ZorbaException exception) { base.error(exception); }
+  }
+
+  [Fact]
+  public void WhatAHandlerThrowsIsThrownByTheCall() {
+    Assert.Equal("mine", Assert.Throws<InvalidOperationException>(() => zorba.compileQuery("1 +", new Thrower())).Message);
+    Assert.Equal("XPST0003", Code(() => zorba.compileQuery("1 +", new Passer())));
+    Assert.Equal("XPST0017", Code(() => zorba.compileQuery("nosuch()", new Passer()).execute()));
+  }
+
+  [Fact]
   public void HandlerReceivesErrorsInsteadOfThrowing() {
     var handler = new Collector();
     var query = zorba.compileQuery("declare namespace p = \"urn:p\";\n  1 +", handler);
@@ -94,6 +119,10 @@ public class QueryTests {
     Assert.Null(running.execute());
     Assert.Equal("XPST0017", ZorbaException.getErrorCodeAsString(handler.Errors[2].getErrorCode()));
     Assert.NotEmpty(handler.Errors[2].getDescription());
+
+    zorba.compileQuery("\"日本語\" = \"x\" and (", handler);
+    zorba.compileQuery("\"abc\" = \"x\" and (", handler);
+    Assert.Equal(((XQueryException)handler.Errors[4]).getColumnBegin(), ((XQueryException)handler.Errors[3]).getColumnBegin());
   }
 
   [Fact]
@@ -107,6 +136,9 @@ public class QueryTests {
     Assert.Equal("XPDY0002", Code(() => query.execute()));
     context.setVariable("y", zorba.getItemFactory().createInteger(7));
     Assert.EndsWith("42", query.execute());
+    var typed = zorba.compileQuery("declare variable $n as xs:integer? external; $n + 1");
+    typed.getDynamicContext().setVariable("n", zorba.getItemFactory().createInteger(1));
+    Assert.EndsWith("2", typed.execute());
   }
 
   [Fact]
@@ -117,6 +149,9 @@ public class QueryTests {
     Assert.NotEqual(sum.printPlanAsXML(), path.printPlanAsXML());
     Assert.StartsWith("digraph plan {", path.printPlanAsDOT());
     Assert.Contains("->", path.printPlanAsDOT());
+    Assert.Equal(2, sum.printPlanAsXML().Split("Object is a number").Length - 1);
+    Assert.Equal(3, sum.printPlanAsDOT().Split("->").Length - 1);
+    Assert.Equal(1, zorba.compileQuery("count($v) > 2").printPlanAsXML().Split("count").Length - 1);
   }
 }
 

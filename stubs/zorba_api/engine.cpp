@@ -197,7 +197,7 @@ static void lineColumn(const std::string& text, size_t offset, unsigned& line, u
   column = 1;
   for (size_t i = 0; i < offset && i < text.size(); i++) {
     if (text[i] == '\n') { line++; column = 1; }
-    else column++;
+    else if ((text[i] & 0xC0) != 0x80) column++;  // characters, not UTF-8's continuation bytes
   }
 }
 
@@ -271,14 +271,23 @@ struct Reader {
 };
 }  // namespace
 
+static const std::map<std::string, std::set<std::string>> PROLOG = {
+    {"declare", {"namespace", "variable", "option", "collection", "index", "function", "default",
+                 "boundary-space", "base-uri", "construction", "copy-namespaces", "ordering", "context",
+                 "decimal-format", "updating"}},
+    {"module", {"namespace"}},
+    {"import", {"module", "schema"}},
+    {"xquery", {"version", "encoding"}}};
+
 size_t applyProlog(SctxData& c, const std::string& text) {
   Reader r{text, 0};
   for (;;) {
     r.space();
     size_t start = r.i;
-    std::string word = r.name();
-    if (word != "declare" && word != "import" && word != "module" && word != "xquery") return start;
-    std::string kind = r.name();
+    auto words = PROLOG.find(r.name());  // a declaration starts with two of the prolog's words
+    if (words == PROLOG.end()) return start;
+    std::string word = words->first, kind = r.name();
+    if (!words->second.count(kind)) return start;
     if (word != "declare") syntaxError(text, start, "unsupported prolog declaration: " + word + " " + kind);
     try {
       if (kind == "namespace") {
@@ -289,7 +298,11 @@ size_t applyProlog(SctxData& c, const std::string& text) {
       } else if (kind == "variable") {
         r.expect('$');
         QName name = resolveQName(c, r.name());
-        if (r.name() != "external") syntaxError(text, r.i, "only external variables can be declared");
+        std::string next = r.name();
+        if (next == "as")  // the type is read over, not kept
+          while (r.i < text.size() && text[r.i] != ';' && (next = r.name()) != "external")
+            if (next.empty()) r.i++;
+        if (next != "external") syntaxError(text, r.i, "only external variables can be declared");
         r.expect(';');
         c.externalVariables.push_back(name);
       } else if (kind == "option") {
@@ -402,11 +415,7 @@ std::vector<Item> evaluate(QueryData& q) {
     if (!q.variables.count(name.key())) fail("XPDY0002", "no value for the external variable $" + name.lexical());
   Evaluation state{q.sctx.get(), {}, nullptr};
   xmlXPathContextPtr ctx = newContext(*q.sctx);
-  if (q.contextItem.v) {
-    if (q.contextItem.v->kind != Kind::Node) {
-      xmlXPathFreeContext(ctx);
-      fail("XPTY0004", "the context item is not a node");
-    }
+  if (q.contextItem.v && q.contextItem.v->kind == Kind::Node) {  // an atomic one is as none
     ctx->node = q.contextItem.v->node;
     ctx->doc = ctx->node->doc;
   }
@@ -566,12 +575,16 @@ static std::vector<std::pair<size_t, std::string>> planOf(QueryData& q) {
   std::vector<std::pair<size_t, std::string>> ops;
   std::string dump(text, size);
   free(text);
+  size_t leaf = std::string::npos;  // the depth of a value or variable: lines under it are no operands
   for (size_t start = 0, end; start < dump.size(); start = end + 1) {
     end = dump.find('\n', start);
     if (end == std::string::npos) end = dump.size();
     std::string line = dump.substr(start, end - start);
     size_t indent = line.find_first_not_of(' ');
     if (indent == std::string::npos || line.compare(indent, 8, "Compiled") == 0) continue;
+    if (leaf != std::string::npos && indent / 2 > leaf) continue;
+    bool value = line.compare(indent, 5, "ELEM ") == 0 || line.compare(indent, 9, "VARIABLE ") == 0;
+    leaf = value ? indent / 2 : std::string::npos;
     size_t last = line.find_last_not_of(' ');
     ops.push_back({indent / 2, line.substr(indent, last - indent + 1)});
   }
