@@ -78,6 +78,7 @@ public class FactoryTests {
     Assert.Equal("100000000000000000000", f.createDecimalFromDouble(1e20).getStringValue());
     Assert.Equal("-INF", f.createDouble("-INF").getStringValue());
     Assert.Equal("0.1", f.createFloat("0.1").getStringValue());
+    Assert.Equal(("1.6777216E7", 16777216.0), (f.createFloat("16777217").getStringValue(), f.createFloat("16777217").getDoubleValue()));
     Assert.Equal("0.30000000000000004", f.createDouble(0.1 + 0.2).getStringValue());
     Assert.Equal(Math.PI, f.createDouble(Math.PI).getDoubleValue());
     Assert.Equal(("0.000015", "0.00001", "1.0E20", "1.5E-7"), (f.createDouble(0.000015).getStringValue(),

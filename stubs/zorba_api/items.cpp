@@ -77,6 +77,7 @@ std::string plainNumber(double d, bool single) {
 }
 
 std::string formatDouble(double d, bool single) {
+  if (single) d = (float)d;
   if (std::isnan(d)) return "NaN";
   if (std::isinf(d)) return d > 0 ? "INF" : "-INF";
   if (d == 0) return std::signbit(d) ? "-0" : "0";

@@ -138,7 +138,7 @@ ValuePtr nodeValue(xmlNodePtr node);
 ValuePtr qnameValue(const QName& name);
 std::string stringValue(const Value& v);
 bool numeric(const Value& v);        // an atomic value of a numeric type
-// XQuery's string form in the shortest digits that read back as d (as a float when single):
+// XQuery's string form in the shortest digits that read back as d (d rounded to a float first when single):
 // 42, 0.5, NaN, INF, -INF, 1.0E20
 std::string formatDouble(double d, bool single = false);
 std::string plainNumber(double d, bool single = false);  // the same digits without an exponent
