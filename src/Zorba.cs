@@ -60,9 +60,9 @@ public class Zorba : IDisposable {
   }
 
   public static Zorba getInstance(Store arg0) {
-    // The result is wrapped with ownership set, so disposing the returned Zorba deletes the native
-    // object it points to.
-    Zorba ret = new Zorba(zorba_apiPINVOKE.Zorba_getInstance(Store.getCPtr(arg0)), true);
+    // The result is wrapped with ownership off: the native instance is shared, so disposing the
+    // returned Zorba never deletes it.
+    Zorba ret = new Zorba(zorba_apiPINVOKE.Zorba_getInstance(Store.getCPtr(arg0)), false);
     if (zorba_apiPINVOKE.SWIGPendingException.Pending) throw zorba_apiPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }

@@ -35,6 +35,8 @@ public class QueryTests {
     Assert.False(engine.isXQueryXSupported());
     var same = new InMemoryStore(store.getStore()).opEquals(new InMemoryStore(store));
     Assert.Equal(version, Zorba.getInstance(same).getVersion());
+    Zorba.getInstance(store).Dispose();
+    Assert.Equal(version, Zorba.getInstance(store).getVersion());
     engine.shutdown();
     Assert.Equal("API0001", Code(() => engine.getVersion()));
     InMemoryStore.shutdown(store);

@@ -154,7 +154,7 @@ API void InMemoryStore_shutdown(InMemoryStore* s) {
   guard([&] {
     StoreState& state = *self(s).s;
     state.down = true;
-    if (state.engine) state.engine->down = true;
+    if (state.zorba) state.zorba->e->down = true;
   });
 }
 
@@ -162,8 +162,8 @@ API Zorba* Zorba_getInstance(Store* store) {
   return guard([&] {
     auto* s = dynamic_cast<InMemoryStore*>(&self(store));
     if (!s || s->s->down) fail(API_NULL, "the store is shut down");
-    if (!s->s->engine || s->s->engine->down) s->s->engine = std::make_shared<Engine>();
-    return new Zorba{s->s->engine};
+    if (!s->s->zorba || s->s->zorba->e->down) s->s->zorba = new Zorba{std::make_shared<Engine>()};
+    return s->s->zorba;
   });
 }
 API Zorba* new_Zorba__SWIG_0() { return guard([&] { return new Zorba{std::make_shared<Engine>()}; }); }

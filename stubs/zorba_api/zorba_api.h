@@ -181,16 +181,16 @@ struct Store {
   virtual ~Store() = default;
   virtual void* getStore() = 0;
 };
+struct Zorba { std::shared_ptr<Engine> e; };
 struct StoreState : std::enable_shared_from_this<StoreState> {
   bool down = false;
-  std::shared_ptr<Engine> engine;
+  Zorba* zorba = nullptr;  // the store's one engine instance, never deleted: getInstance hands it out
 };
 struct InMemoryStore : Store {
   std::shared_ptr<StoreState> s;
   explicit InMemoryStore(std::shared_ptr<StoreState> state) : s(std::move(state)) {}
   void* getStore() override { return s.get(); }
 };
-struct Zorba { std::shared_ptr<Engine> e; };
 Engine& engineOf(const std::shared_ptr<Engine>& e);  // fails where null or shut down
 struct ItemFactory { std::shared_ptr<Engine> e; };
 struct XmlDataManager { std::shared_ptr<Engine> e; };
